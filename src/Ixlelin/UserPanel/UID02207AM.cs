@@ -1117,7 +1117,7 @@ namespace Ixlelin.UserPanel
             }
             foreach (PropertyInfo objProperty in entityType.GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (string.Equals(objProperty.Name, columnName, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(objProperty.Name, columnName.Substring(columnName.LastIndexOf('.') + 1), StringComparison.OrdinalIgnoreCase))
                 {
                     return true;
                 }

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+
+namespace Ixlelin.Framework.Util
+{
+    /// <summary>
+    /// A set of named string values.
+    /// </summary>
+    public class VContexts
+    {
+        private Dictionary<string, string> _Values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+        public string getValue(string cKey)
+        {
+            string cValue;
+            return _Values.TryGetValue(cKey, out cValue) ? cValue : "";
+        }
+
+        public int getInteger(string cKey)
+        {
+            int iValue;
+            return int.TryParse(getValue(cKey), out iValue) ? iValue : 0;
+        }
+
+        public bool getBoolean(string cKey)
+        {
+            string cValue = getValue(cKey);
+            return cValue == "1" || string.Equals(cValue, "true", StringComparison.OrdinalIgnoreCase) || string.Equals(cValue, "YES", StringComparison.OrdinalIgnoreCase);
+        }
+
+        public void setValue(string cKey, string cValue)
+        {
+            _Values[cKey] = cValue ?? "";
+        }
+
+        /// <summary>
+        /// Its text form: base64 pieces of key=value joined by '|', as Spliter reads them.
+        /// </summary>
+        public override string ToString()
+        {
+            List<string> lcPieces = new List<string>();
+            foreach (KeyValuePair<string, string> lcValue in _Values)
+            {
+                lcPieces.Add(ZZGeneral.Base64Encoder(lcValue.Key + "=" + lcValue.Value));
+            }
+            return string.Join("|", lcPieces);
+        }
+
+        internal static VContexts Parse(string cText)
+        {
+            Spliter objSpliter = new Spliter(cText);
+            objSpliter.Separator = '|';
+            objSpliter.Separatorb = '=';
+            objSpliter.DecodeBase64 = true;
+            objSpliter.Split();
+            return objSpliter.Values;
+        }
+    }
+}
