@@ -888,6 +888,7 @@ namespace Ixlelin.UserPanel
             objRetrieveEntity = new CriteriaRetrieve(typeof(APMHDTMEntity));
             objCondition = objRetrieveEntity.NewCondition();
             objCondition.Equals("APM_NO", _Entity.APM_NO);
+            _DataPermission.TABLE_NAME = "APMHDTM";
             _DataPermission.UpdateCondition(objCondition);
             EntityObject objEntityObject = Trans.RetrieveEntity(objRetrieveEntity);
 
