@@ -73,6 +73,11 @@ namespace Dot.StreamObject
             get { return _Rows[_Index][iColumn] is DBNull ? null : _Rows[_Index][iColumn]; }
         }
 
+        internal List<string> Names
+        {
+            get { return _Names; }
+        }
+
         internal object this[string cColumn]
         {
             get { return this[_Names.FindIndex(lcName => string.Equals(lcName, cColumn, StringComparison.OrdinalIgnoreCase))]; }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Dot.StreamObject;
 
 namespace Ixlelin.Framework.Util
 {
@@ -44,6 +45,28 @@ namespace Ixlelin.Framework.Util
                 lcPieces.Add(ZZGeneral.Base64Encoder(lcValue.Key + "=" + lcValue.Value));
             }
             return string.Join("|", lcPieces);
+        }
+
+        /// <summary>
+        /// The rows of a query, each a VContexts of its columns.
+        /// </summary>
+        internal static List<VContexts> Rows(StreamContext objTrans, string cSql, params object[] objValues)
+        {
+            List<VContexts> lcRows = new List<VContexts>();
+            QueryRows objRows = new QueryRows(objTrans, cSql, objValues);
+            objRows.Open();
+            while (!objRows.EOF)
+            {
+                VContexts objRow = new VContexts();
+                foreach (string lcName in objRows.Names)
+                {
+                    objRow.setValue(lcName, objRows.getString(lcName));
+                }
+                lcRows.Add(objRow);
+                objRows.MoveNext();
+            }
+            objRows.Close();
+            return lcRows;
         }
 
         internal static VContexts Parse(string cText)

@@ -1,0 +1,13 @@
+using System.Web.UI;
+using Dot.StreamObject;
+
+namespace Ixlelin.Framework.UI
+{
+    public class WebHideBox : AComponent
+    {
+        internal override void Render(HtmlTextWriter objWriter, bool bEditable, StreamContext objTrans)
+        {
+            objWriter.Write("<input type=\"hidden\" name=\"" + Encode(Name) + "\" value=\"" + Encode(Text) + "\">");
+        }
+    }
+}
