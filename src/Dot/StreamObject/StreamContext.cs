@@ -205,7 +205,7 @@ namespace Dot.StreamObject
 
         private static object ToDb(object cValue)
         {
-            if (cValue == null)
+            if (cValue == null || (cValue is DateTime && (DateTime)cValue == DateTime.MinValue))
             {
                 return DBNull.Value;
             }

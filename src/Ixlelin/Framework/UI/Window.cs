@@ -13,9 +13,14 @@ namespace Ixlelin.Framework.UI
     {
         internal const string PANELS_NAME = "XPanels";
 
+        // ZZEvent posts an event; New (DEFAULT into another view status) starts from empty fields.
         private const string SCRIPT = @"
 function ZZEvent(args, status, opts) {
   var f = document.forms[0];
+  if (args == 'DEFAULT' && status != f.ZZVIEW_STATUS_CODE.value) {
+    var e = document.querySelectorAll('table.form input, table.form textarea');
+    for (var i = 0; i < e.length; i++) { if (e[i].type == 'checkbox') e[i].checked = false; else e[i].value = ''; }
+  }
   f.ZZEventArgs.value = args;
   f.ZZEventStatus.value = status;
   f.ZZEventStage.value = f.ZZVIEW_STAGEU_CODE.value;
