@@ -61,6 +61,24 @@ namespace Ixlelin.Tests
             return Request(string.Join("&", lcQuery));
         }
 
+        /// <summary>
+        /// Every field of the form emptied, as the page's script does on New.
+        /// </summary>
+        protected string[] Emptied(params string[] cChanges)
+        {
+            List<string> lcChanges = new List<string>();
+            foreach (string lcName in Fields().Keys)
+            {
+                if (lcName.StartsWith("Txt_") && !lcName.StartsWith("Txt_Quick_"))
+                {
+                    lcChanges.Add(lcName);
+                    lcChanges.Add("");
+                }
+            }
+            lcChanges.AddRange(cChanges);
+            return lcChanges.ToArray();
+        }
+
         protected Dictionary<string, string> Fields()
         {
             Dictionary<string, string> lcFields = new Dictionary<string, string>();
