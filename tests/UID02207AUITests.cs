@@ -187,6 +187,7 @@ namespace Ixlelin.Tests
         {
             Open("LB-GUEST");
             Assert.DoesNotContain("Txt_APMHDTM_USECURITY_CODE1", Html);
+            Assert.Equal(new[] { "APM1000001", "APM1000002" }, GridRows());
             Post("RETRIEVE,LAST", "VIEW");
             Assert.Equal("APM1000002", Field("Txt_APMHDTM_APM_NO"));
             Post("DEFAULT", "ADDNEW", Emptied());
@@ -205,6 +206,7 @@ namespace Ixlelin.Tests
             Assert.Contains("Txt_APMHDTM_USECURITY_CODE1", Html);
             Open("LB-NOBODY");
             Assert.Equal(new[] { "AP Memo: you have no right to open this screen " }, Messages());
+            Assert.Empty(GridRows());
         }
 
         [Fact]

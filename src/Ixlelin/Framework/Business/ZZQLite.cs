@@ -13,6 +13,7 @@ namespace Ixlelin.Framework.Business
         private int _Restrict;
         private List<AttributeMapping> _AttributeMappings = new List<AttributeMapping>();
         private List<string> _Where = new List<string>();
+        private List<object> _Values = new List<object>();
         private string _SQLStatement = "";
 
         internal ZZQLite(string cSelect, int iRestrict)
@@ -69,6 +70,23 @@ namespace Ixlelin.Framework.Business
             {
                 _Where.Add(Condition.Column(cColumns) + lcLike);
             }
+        }
+
+        /// <summary>
+        /// The terms of a condition, its values as parameters (Values).
+        /// </summary>
+        internal void AddCondition(Condition objCondition)
+        {
+            string lcWhere = objCondition.ToSql(_Values);
+            if (lcWhere != "")
+            {
+                _Where.Add(lcWhere);
+            }
+        }
+
+        internal object[] Values
+        {
+            get { return _Values.ToArray(); }
         }
 
         public void Make()

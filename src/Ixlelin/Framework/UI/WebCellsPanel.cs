@@ -10,6 +10,8 @@ namespace Ixlelin.Framework.UI
 {
     /// <summary>
     /// The grid of a stored query (USQL_CODE), PageSize rows a page; a row posts RETRIEVE,PICKUP with its key.
+    /// It lists the rows of the request's user (ZZLiveBlock): none without the screen's ACCESS right, and
+    /// only those of the user's security codes for the query's table.
     /// </summary>
     public class WebCellsPanel
     {
@@ -28,6 +30,7 @@ namespace Ixlelin.Framework.UI
         private string _ZZEventArgs = "";
         private string _ZZMUKI_EDITION = "";
         private string _Pointer_Value = "";
+        private string _ZZLOGON_ID = "";
         private List<string[]> _XWhereClauses = new List<string[]>();
         private Wxf _Wxf = new Wxf();
         private XConvert _Convert = new XConvert();
@@ -133,6 +136,9 @@ namespace Ixlelin.Framework.UI
 
         public void OnInit(HttpContext objHttpContext)
         {
+            XLiveManagement objLive = XLiveManagement.getInstance();
+            objLive.DbName = _DbName;
+            _ZZLOGON_ID = objLive[objHttpContext.Request["ZZLiveBlock"] ?? ""].getValue("LOGON_ID");
             string lcPage = objHttpContext.Request[_Name + "_PAGE"];
             if (lcPage != null)
             {
@@ -156,19 +162,32 @@ namespace Ixlelin.Framework.UI
             {
                 objZZQLite.AddXWhereClause(lcClause[0], lcClause[1], lcClause[2]);
             }
+            ZZDataPermission objDataPermission = new ZZDataPermission();
+            objDataPermission.Trans = _Trans;
+            objDataPermission.TABLE_NAME = objZZQLite.AttributeMappings[0].TableName;
+            objDataPermission.ZZLOGON_ID = _ZZLOGON_ID;
+            Condition objCondition = new Condition();
+            objDataPermission.AccessCondition(objCondition);
+            objZZQLite.AddCondition(objCondition);
             objZZQLite.Make();
 
-            QueryRows objQuery = new QueryRows(_Trans);
-            objQuery.CommandText = objZZQLite.SQLStatement;
-            objQuery.Open();
-            ZZCOLUMN objZZCOLUMN = new ZZCOLUMN();
-            objZZCOLUMN.Trans = _Trans;
             _Wxf.XDeclareStart();
             foreach (AttributeMapping objAttribute in objZZQLite.AttributeMappings)
             {
                 _Wxf.XDeclare(objAttribute);
             }
             _Wxf.XDeclareFinal();
+            ZZDocsPermission objDocsPermission = new ZZDocsPermission();
+            objDocsPermission.Trans = _Trans;
+            if (!objDocsPermission.AccessRight(_UID_CODE, _ZZLOGON_ID, "ACCESS"))
+            {
+                return;
+            }
+
+            QueryRows objQuery = new QueryRows(_Trans, objZZQLite.SQLStatement, objZZQLite.Values);
+            objQuery.Open();
+            ZZCOLUMN objZZCOLUMN = new ZZCOLUMN();
+            objZZCOLUMN.Trans = _Trans;
             while (!objQuery.EOF)
             {
                 List<string> lcKey = new List<string>();
