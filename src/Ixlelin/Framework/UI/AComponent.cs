@@ -117,7 +117,15 @@ namespace Ixlelin.Framework.UI
 
         internal bool Editable(string cViewStatus)
         {
-            return ("," + _STATUS_CODE + ",").Contains("," + (cViewStatus == "" ? "VIEW" : cViewStatus) + ",");
+            return InStatus(_STATUS_CODE, cViewStatus);
+        }
+
+        /// <summary>
+        /// Whether a ',' list of view statuses holds the view status ("" is VIEW).
+        /// </summary>
+        internal static bool InStatus(string cStatusList, string cViewStatus)
+        {
+            return ("," + cStatusList + ",").Contains("," + (cViewStatus == "" ? "VIEW" : cViewStatus) + ",");
         }
 
         /// <summary>
@@ -141,6 +149,11 @@ namespace Ixlelin.Framework.UI
         protected string Size()
         {
             return _Length > 0 ? " maxlength=\"" + _Length + "\" size=\"" + _Length + "\"" : "";
+        }
+
+        internal static string Hidden(string cName, string cValue)
+        {
+            return "<input type=\"hidden\" name=\"" + Encode(cName) + "\" value=\"" + Encode(cValue) + "\">";
         }
 
         internal static string Encode(string cText)

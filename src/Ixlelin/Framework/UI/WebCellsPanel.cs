@@ -211,8 +211,7 @@ namespace Ixlelin.Framework.UI
 
         internal void Render(HtmlTextWriter objWriter, ZZCaptions objCaptions)
         {
-            string lcStatus = _VIEW_STATUS_CODE == "" ? "VIEW" : _VIEW_STATUS_CODE;
-            if (!_IsRender || !("," + _STATUS_CODE + ",").Contains("," + lcStatus + ","))
+            if (!_IsRender || !AComponent.InStatus(_STATUS_CODE, _VIEW_STATUS_CODE))
             {
                 return;
             }
@@ -241,7 +240,7 @@ namespace Ixlelin.Framework.UI
             {
                 objWriter.Write(i == iPage ? "<b>" + i + "</b> " : "<a href=\"#\" onclick=\"ZZPage('" + AComponent.Encode(_Name) + "_PAGE'," + i + ");return false\">" + i + "</a> ");
             }
-            objWriter.Write("<input type=\"hidden\" name=\"" + AComponent.Encode(_Name) + "_PAGE\" value=\"" + iPage + "\"></div>");
+            objWriter.Write(AComponent.Hidden(_Name + "_PAGE", iPage.ToString()) + "</div>");
         }
     }
 }

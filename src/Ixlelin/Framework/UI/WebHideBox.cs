@@ -7,7 +7,7 @@ namespace Ixlelin.Framework.UI
     {
         internal override void Render(HtmlTextWriter objWriter, bool bEditable, StreamContext objTrans)
         {
-            objWriter.Write("<input type=\"hidden\" name=\"" + Encode(Name) + "\" value=\"" + Encode(Text) + "\">");
+            objWriter.Write(Hidden(Name, Text));
         }
     }
 }

@@ -57,7 +57,7 @@ namespace Ixlelin.Framework.UI
         {
             if (_STATUS_CODE == "HIDDEN")
             {
-                objWriter.Write("<input type=\"hidden\" name=\"" + AComponent.Encode(_Name) + "\" value=\"" + AComponent.Encode(_Options[0].Key) + "\">");
+                objWriter.Write(AComponent.Hidden(_Name, _Options[0].Key));
                 return;
             }
             objWriter.Write("<select name=\"" + AComponent.Encode(_Name) + "\">");

@@ -183,7 +183,6 @@ table.grid tr.pointer { background: #ffd; }";
             ZZCaptions objCaptions = new ZZCaptions();
             objCaptions.DbName = _DbName;
             objCaptions.LoadCaption();
-            string lcStatus = _VIEW_STATUS_CODE == "" ? "VIEW" : _VIEW_STATUS_CODE;
             string lcTitle = AComponent.Encode(objCaptions.Caption(_UID_CODE, "lbl_" + _UID_CODE));
 
             objWriter.Write("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"><title>" + lcTitle + "</title><style>" + STYLE + "</style><script>" + SCRIPT + "</script></head>\n<body>");
@@ -208,7 +207,7 @@ table.grid tr.pointer { background: #ffd; }";
             objWriter.Write("<h1>" + lcTitle + "</h1>\n<div class=\"toolbar\">");
             foreach (VContexts objButton in _ToolBar.Buttons)
             {
-                if (("," + objButton.getValue("VIEW_STATUS") + ",").Contains("," + lcStatus + ","))
+                if (AComponent.InStatus(objButton.getValue("VIEW_STATUS"), _VIEW_STATUS_CODE))
                 {
                     objWriter.Write("<button type=\"button\" id=\"btn_" + AComponent.Encode(objButton.getValue("BTN_CODE")) + "\" onclick=\"ZZEvent('" + AComponent.Encode(objButton.getValue("EVENT_ARGS")) + "','" + AComponent.Encode(objButton.getValue("EVENT_STATUS")) + "')\">" + AComponent.Encode(objCaptions.Caption(_UID_CODE, objButton.getValue("LABEL_ID"))) + "</button>");
                 }
@@ -227,7 +226,7 @@ table.grid tr.pointer { background: #ffd; }";
             }
             foreach (WebLookup objLookup in _Lookups)
             {
-                if (objLookup.XWebOption.VIEW_STATUS_CODE == lcStatus)
+                if (AComponent.InStatus(objLookup.XWebOption.VIEW_STATUS_CODE, _VIEW_STATUS_CODE))
                 {
                     objLookup.Render(objWriter, objCaptions);
                 }
@@ -245,7 +244,7 @@ table.grid tr.pointer { background: #ffd; }";
 
         private static void Hidden(HtmlTextWriter objWriter, string cName, string cValue)
         {
-            objWriter.Write("<input type=\"hidden\" name=\"" + AComponent.Encode(cName) + "\" value=\"" + AComponent.Encode(cValue) + "\">\n");
+            objWriter.Write(AComponent.Hidden(cName, cValue) + "\n");
         }
     }
 }

@@ -72,7 +72,7 @@ namespace Ixlelin.Framework.UI
             {
                 if (objComponent.STATUS_CODE == "HIDDEN")
                 {
-                    objWriter.Write("<input type=\"hidden\" name=\"" + AComponent.Encode(objComponent.Name) + "\" value=\"" + AComponent.Encode(objComponent.Text) + "\">");
+                    objWriter.Write(AComponent.Hidden(objComponent.Name, objComponent.Text));
                     continue;
                 }
                 if (objComponent.NEW_LINE || !bRow)
