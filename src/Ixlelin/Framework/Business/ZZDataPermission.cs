@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Dot.StreamObject;
 using Ixlelin.Framework.Util;
 
@@ -81,19 +82,8 @@ namespace Ixlelin.Framework.Business
 
         private VContexts UserRow()
         {
-            VContexts objRow = new VContexts();
-            QueryRows objRows = new QueryRows(_Trans, "SELECT SECURITY_CODE1, SECURITY_CODE2, SECURITY_CODE3, SECURITY_CODE4, SECURITY_CODE5, SECURITY_CODE6, SECURITY_RIGHT FROM ZZDATAPERM WHERE LOGON_ID = @p0 AND TABLE_NAME = @p1", _ZZLOGON_ID, _TABLE_NAME);
-            objRows.Open();
-            if (!objRows.EOF)
-            {
-                for (int i = 1; i <= 6; i++)
-                {
-                    objRow.setValue("SECURITY_CODE" + i, objRows.getString("SECURITY_CODE" + i));
-                }
-                objRow.setValue("SECURITY_RIGHT", objRows.getString("SECURITY_RIGHT"));
-            }
-            objRows.Close();
-            return objRow;
+            List<VContexts> lcRows = VContexts.Rows(_Trans, "SELECT SECURITY_CODE1, SECURITY_CODE2, SECURITY_CODE3, SECURITY_CODE4, SECURITY_CODE5, SECURITY_CODE6, SECURITY_RIGHT FROM ZZDATAPERM WHERE LOGON_ID = @p0 AND TABLE_NAME = @p1", _ZZLOGON_ID, _TABLE_NAME);
+            return lcRows.Count > 0 ? lcRows[0] : new VContexts();
         }
     }
 }
