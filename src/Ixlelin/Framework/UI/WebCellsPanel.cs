@@ -184,10 +184,17 @@ namespace Ixlelin.Framework.UI
                 return;
             }
 
-            QueryRows objQuery = new QueryRows(_Trans, objZZQLite.SQLStatement, objZZQLite.Values);
-            objQuery.Open();
             ZZCOLUMN objZZCOLUMN = new ZZCOLUMN();
             objZZCOLUMN.Trans = _Trans;
+            List<bool> lcKeyColumns = new List<bool>();
+            foreach (AttributeMapping objAttribute in objZZQLite.AttributeMappings)
+            {
+                objZZCOLUMN.getDefault(objAttribute.TableName, objAttribute.ColumnName);
+                lcKeyColumns.Add(objZZCOLUMN.PK_COLUMN_BIT);
+            }
+
+            QueryRows objQuery = new QueryRows(_Trans, objZZQLite.SQLStatement, objZZQLite.Values);
+            objQuery.Open();
             while (!objQuery.EOF)
             {
                 List<string> lcKey = new List<string>();
@@ -196,8 +203,7 @@ namespace Ixlelin.Framework.UI
                 {
                     AttributeMapping objAttribute = objZZQLite.AttributeMappings[i];
                     _Wxf[objAttribute.Name] = objQuery[i];
-                    objZZCOLUMN.getDefault(objAttribute.TableName, objAttribute.ColumnName);
-                    if (objZZCOLUMN.PK_COLUMN_BIT)
+                    if (lcKeyColumns[i])
                     {
                         lcKey.Add(ZZGeneral.Base64Encoder(objAttribute.ColumnName + "=" + objQuery[i]));
                     }
