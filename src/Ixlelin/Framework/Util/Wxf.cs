@@ -58,17 +58,17 @@ namespace Ixlelin.Framework.Util
             _Keys.Add(_PK_DATA);
         }
 
-        internal List<AttributeMapping> Columns
+        public List<AttributeMapping> Columns
         {
             get { return _Columns; }
         }
 
-        internal List<Dictionary<string, object>> Rows
+        public List<Dictionary<string, object>> Rows
         {
             get { return _Rows; }
         }
 
-        internal List<string> Keys
+        public List<string> Keys
         {
             get { return _Keys; }
         }
