@@ -130,6 +130,7 @@ INSERT INTO ZZCAPTION VALUES ('', 'NotAddnewRight', 'you have no right to add');
 INSERT INTO ZZCAPTION VALUES ('', 'NotUpdateRight', 'you have no right to change');
 INSERT INTO ZZCAPTION VALUES ('', 'NotDeleteRight', 'you have no right to delete');
 INSERT INTO ZZCAPTION VALUES ('', 'StatusClosed', 'a closed memo cannot be changed or deleted');
+INSERT INTO ZZCAPTION VALUES ('', 'SystemError', 'could not be done:');
 
 CREATE TABLE ZZLIVEBLOCK (LIVE_BLOCK TEXT PRIMARY KEY, LOGON_ID TEXT, LOGON_LANG TEXT);
 INSERT INTO ZZLIVEBLOCK VALUES ('LB-ADMIN', 'ADMIN', 'EN');

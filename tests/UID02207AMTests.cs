@@ -216,6 +216,13 @@ namespace Ixlelin.Tests
             Assert.Equal(new[] { "APM1000001", "APM1000002" }, objWxf.Rows.Select(r => (string)r["APM_NO"]));
             Assert.Equal(ZZGeneral.Base64Encoder("APM_NO=APM1000001"), objWxf.Keys[0]);
             Assert.Equal(8, objWxf.Columns.Count);
+
+            for (int i = 10; i < 22; i++)
+            {
+                Sql("INSERT INTO APMHDTM (APM_NO, COMP_CODE, ODTP_STATUS, ODTP_CODE) VALUES ('APM90000" + i + "', 'C01', 'Draft', 'APM1')");
+            }
+            objArgs.Top = 12;
+            Assert.Equal(13, Logic("ADMIN").Search(objArgs, new UID02207AE()).Wxf.Rows.Count);
         }
     }
 }

@@ -155,6 +155,13 @@ namespace Ixlelin.Tests
             Assert.Equal(new[] { "Status: a closed memo cannot be changed or deleted Closed" }, Messages());
             Assert.Equal("UPDATE", Field("ZZVIEW_STATUS_CODE"));
             Assert.Equal("CHQ-1002", Sql("SELECT CHQ_NO FROM APMHDTM WHERE APM_NO = 'APM1000002'"));
+
+            Sql("CREATE TRIGGER LOCKED BEFORE UPDATE ON APMHDTM BEGIN SELECT RAISE(ABORT, 'locked'); END");
+            Request("ZZLiveBlock=LB-ADMIN&lnk_APMHDTM_APM_NO=APM1000001");
+            Post("RETRIEVE", "UPDATE");
+            Post("UPDATE", "VIEW", "Txt_APMHDTM_CHQ_NO", "CHQ-LOCKED");
+            Assert.StartsWith("AP Memo: could not be done:", Assert.Single(Messages()));
+            Assert.Equal("CHQ-EDIT", Sql("SELECT CHQ_NO FROM APMHDTM WHERE APM_NO = 'APM1000001'"));
         }
 
         [Fact]

@@ -359,7 +359,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows objQuery = new QueryRows(this.Trans);
             objQuery.CommandText = objZZQLite.SQLStatement;
-            objQuery.Top = 10;
+            objQuery.Top = objSQLStatement.Restrict;
 
             objQuery.Open();
 
@@ -578,7 +578,6 @@ namespace Ixlelin.UserPanel
             else
             {
                 APMHDTMEntity objAPMHDTMEntity = (APMHDTMEntity)objRetrieveEntitys[0];
-                ZZTrace.IXLELIN_DEBUG_LOG = true;
 
                 _Entity.APM_NO = objAPMHDTMEntity.APM_NO;
                 _Entity.COMP_CODE = objAPMHDTMEntity.COMP_CODE;

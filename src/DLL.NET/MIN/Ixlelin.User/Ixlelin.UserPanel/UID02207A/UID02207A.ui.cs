@@ -63,7 +63,7 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_DATA"] = _UID02207AV.ZZLookup;
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "APM_NO";
                     _UID02207AV.ZZPanels["UID02207A", "lookup"] = _UID02207AV.ZZLookup;
-                    _UID02207AV.ZZPanels["UID02207A", "column"] = _UID02207AV.ZZLookup;
+                    _UID02207AV.ZZPanels["UID02207A", "column"] = _UID02207AV.ZZWebOption;
                 }
             }
             else if (cDefined_Code == "PICKUP")
@@ -218,6 +218,7 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception Ex)
             {
+                _UID02207AV.Exceptions.Add(new LogisticException("UID02207A", "SystemError", Ex.Message));
                 ZZTrace.Error(ZFILE_NAME, Ex);
                 try { Trans.RollBack(); }
                 catch (Exception) { }
