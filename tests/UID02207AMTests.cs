@@ -223,6 +223,9 @@ namespace Ixlelin.Tests
             }
             objArgs.Top = 12;
             Assert.Equal(13, Logic("ADMIN").Search(objArgs, new UID02207AE()).Wxf.Rows.Count);
+
+            Sql("DELETE FROM ZZUSQL");
+            Assert.Equal("USQL_CODE", Assert.Throws<LogisticException>(() => Logic("ADMIN").Search(objArgs, new UID02207AE())).Name);
         }
     }
 }

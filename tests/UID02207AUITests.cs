@@ -84,7 +84,8 @@ namespace Ixlelin.Tests
         {
             Open("LB-ADMIN");
             Post("RETRIEVE,LOOKUP", "VIEW", "Txt_Quick_Lookup", "December");
-            Post("RETRIEVE,ACTIVETAB", "VIEW", "Txt_Quick_Lookup", "", "Txt_APMHDTM_APM_NO", "");
+            Assert.Contains("onclick=\"ZZEvent('RETRIEVE,ACTIVETAB','VIEW','MAIN')", Html);
+            Post("RETRIEVE,ACTIVETAB", "VIEW", "Txt_Quick_Lookup", "", "Txt_APMHDTM_APM_NO", "", "ZZEventOpts", "MAIN");
             Assert.Equal("December", Field("Txt_Quick_Lookup"));
             Assert.Equal("APM2000001", Field("Txt_APMHDTM_APM_NO"));
         }

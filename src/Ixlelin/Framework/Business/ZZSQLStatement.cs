@@ -1,4 +1,5 @@
 using Dot.StreamObject;
+using Ixlelin.Framework.Util;
 
 namespace Ixlelin.Framework.Business
 {
@@ -49,8 +50,18 @@ namespace Ixlelin.Framework.Business
         {
             QueryRows objRows = new QueryRows(_Trans, "SELECT SQL_STATEMENT FROM ZZUSQL WHERE USQL_CODE = @p0", cUSQL_CODE);
             objRows.Open();
-            _oZZQLite = new ZZQLite(objRows.getString("SQL_STATEMENT"), _Restrict);
-            objRows.Close();
+            try
+            {
+                if (objRows.EOF)
+                {
+                    throw new LogisticException("USQL_CODE", "DataNotFd", cUSQL_CODE);
+                }
+                _oZZQLite = new ZZQLite(objRows.getString("SQL_STATEMENT"), _Restrict);
+            }
+            finally
+            {
+                objRows.Close();
+            }
         }
     }
 }

@@ -174,7 +174,7 @@ table.grid tr.pointer { background: #ffd; }";
             }
             foreach (WebPanels objPanels in _Panels)
             {
-                objPanels.Text = objRequest[PANELS_NAME] ?? "";
+                objPanels.Text = objRequest[PANELS_NAME + _Panels.IndexOf(objPanels)] ?? "";
             }
         }
 
@@ -201,7 +201,7 @@ table.grid tr.pointer { background: #ffd; }";
             Hidden(objWriter, "IsPostBack", "1");
             foreach (WebPanels objPanels in _Panels)
             {
-                Hidden(objWriter, PANELS_NAME, objPanels.Text);
+                Hidden(objWriter, PANELS_NAME + _Panels.IndexOf(objPanels), objPanels.Text);
             }
 
             objWriter.Write("<h1>" + lcTitle + "</h1>\n<div class=\"toolbar\">");
@@ -221,7 +221,7 @@ table.grid tr.pointer { background: #ffd; }";
             {
                 foreach (VContexts objTab in objPanels.Tabs)
                 {
-                    objWriter.Write("<a href=\"#\" class=\"tab\" onclick=\"ZZEvent('RETRIEVE,ACTIVETAB','VIEW');return false\">" + AComponent.Encode(objCaptions.Caption(_UID_CODE, objTab.getValue("LABEL_ID"))) + "</a>");
+                    objWriter.Write("<a href=\"#\" class=\"tab\" onclick=\"ZZEvent('RETRIEVE,ACTIVETAB','VIEW','" + AComponent.Encode(objTab.getValue("TAB_CODE")) + "');return false\">" + AComponent.Encode(objCaptions.Caption(_UID_CODE, objTab.getValue("LABEL_ID"))) + "</a>");
                 }
             }
             foreach (WebLookup objLookup in _Lookups)
