@@ -578,6 +578,7 @@ namespace Ixlelin.UserPanel
             else
             {
                 APMHDTMEntity objAPMHDTMEntity = (APMHDTMEntity)objRetrieveEntitys[0];
+                ZZTrace.IXLELIN_DEBUG_LOG = true;
 
                 _Entity.APM_NO = objAPMHDTMEntity.APM_NO;
                 _Entity.COMP_CODE = objAPMHDTMEntity.COMP_CODE;
