@@ -77,7 +77,7 @@ namespace Ixlelin.Framework.UI
                 lcValues.Add(_BTN_CLASS_CODE);
                 lcSql += " AND BTN_CLASS_CODE = @p" + (lcValues.Count - 1);
             }
-            List<VContexts> lcButtons = VContexts.Rows(_Trans, lcSql + " ORDER BY ORDINAL", lcValues.ToArray());
+            List<VContexts> lcButtons = lcCodes.Count == 0 ? new List<VContexts>() : VContexts.Rows(_Trans, lcSql + " ORDER BY ORDINAL", lcValues.ToArray());
             lcButtons.RemoveAll(objButton => objButton.getBoolean("NEED_VERIFIED") && _DATA_STATUS_CODE != "Verified");
             _BTNS = null;
             if (lcButtons.Count > 0)

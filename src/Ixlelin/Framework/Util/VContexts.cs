@@ -55,17 +55,23 @@ namespace Ixlelin.Framework.Util
             List<VContexts> lcRows = new List<VContexts>();
             QueryRows objRows = new QueryRows(objTrans, cSql, objValues);
             objRows.Open();
-            while (!objRows.EOF)
+            try
             {
-                VContexts objRow = new VContexts();
-                foreach (string lcName in objRows.Names)
+                while (!objRows.EOF)
                 {
-                    objRow.setValue(lcName, objRows.getString(lcName));
+                    VContexts objRow = new VContexts();
+                    foreach (string lcName in objRows.Names)
+                    {
+                        objRow.setValue(lcName, objRows.getString(lcName));
+                    }
+                    lcRows.Add(objRow);
+                    objRows.MoveNext();
                 }
-                lcRows.Add(objRow);
-                objRows.MoveNext();
             }
-            objRows.Close();
+            finally
+            {
+                objRows.Close();
+            }
             return lcRows;
         }
 
